@@ -1,0 +1,120 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+public class BetImagesManager : MonoBehaviour 
+{
+    public Transform tracker;
+    public GameObject smallChipPrefab;
+    /// <summary>
+    /// 18 chip images arranged as three columns of six.
+    /// </summary>
+    Image[] list = new Image[18];
+
+    public int StepMoveX = 35;
+    public int StepMoveY = 5;
+
+    Vector3 initialTrackerPosition;
+
+
+    [System.Serializable]
+    public struct NamedImage
+    {
+        public string name;
+        public Sprite image;
+    }
+
+    public NamedImage[] chipSprites;
+
+    Dictionary<string, Sprite> spriteMap = new Dictionary<string, Sprite>();
+
+    void Awake ()
+    {
+        // The starting position is kept so ResetTracker can restore it.
+        initialTrackerPosition = tracker.position;
+        foreach (var namedImage in chipSprites)
+        {
+            spriteMap[namedImage.name] = namedImage.image;
+        }
+
+        InitializeChipObjects();
+    }
+
+    void InitializeChipObjects ()
+    {
+        // z is left at 0 for every chip.
+        Vector3 initialPosition = new Vector3(tracker.position.x, tracker.position.y);
+        for (int index = 0; index < list.Length; index++)
+        {
+            var gameObjectPrefab = Instantiate(smallChipPrefab, initialPosition, Quaternion.identity);
+            gameObjectPrefab.gameObject.name = index.ToString();
+            gameObjectPrefab.transform.SetParent(gameObject.transform);
+            list[index] = gameObjectPrefab.GetComponent<Image>();
+
+            // After every sixth chip the next column starts StepMoveX further right, at the
+            // tracker's height. Within a column each chip sits StepMoveY higher. With 35, the
+            // columns are at x, x+35 and x+70.
+            if ((index + 1)%6 == 0)
+            {
+                var newPosition = new Vector3(tracker.position.x + StepMoveX * (index + 1) / 6, tracker.position.y);
+                initialPosition = newPosition;
+            }
+            else
+            {
+                initialPosition += new Vector3(0, StepMoveY);
+            }
+        }
+
+        foreach (var item in list)
+        {
+            item.enabled = false;
+        }
+    }
+
+    // Use this for initialization
+    void Start ()
+    {
+	}
+
+    public void ResetTracker ()
+    {
+        tracker.position = initialTrackerPosition;
+    }
+
+    public void UpdateBetImages (Hashtable chips)
+    {
+        foreach (var item in list)
+        {
+            item.enabled = false;
+        }
+
+        int index_in_list = 0;
+        foreach (DictionaryEntry denomination in chips)
+        {
+            var counter = (Counter)denomination.Value;
+            var counter1 = counter.Count;
+            // No more than 12 chips are drawn for any one denomination.
+            counter1 = Mathf.Min(counter1, 12);
+            var denominationKeyString = denomination.Key.ToString();
+
+            while (counter1 > 0)
+            {
+                var item = list[index_in_list];
+                item.enabled = true;
+                // The sprite is looked up by denomination text, such as "25". A chipSprites name
+                // that is missing throws KeyNotFoundException.
+                item.sprite = spriteMap[denominationKeyString];
+                // The tracker follows each chip it places and ends on the last one drawn.
+                tracker.position = new Vector3(item.gameObject.transform.position.x, item.gameObject.transform.position.y, item.gameObject.transform.position.z);
+                counter1--;
+                index_in_list++;
+            }
+        }
+    }
+	
+	// Update is called once per frame
+	void Update () 
+    {
+	}
+}
