@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class HandManagerScript : MonoBehaviour 
+{
+    public enum States
+    {
+        Discard,
+        Draw,
+    }
+
+    public States state = States.Discard;
+}

@@ -1,0 +1,18 @@
+public enum HandRanking
+{
+    Nothing,
+    HighCard,
+    JacksOrBetter,
+    KingsOrBetter,
+    TwoPair,
+    ThreeOfAKind,
+    Straight,
+    Flush,
+    FullHouse,
+    FourOfAKind,
+    StraightFlush,
+    WildRoyalFlush,
+    FourDeuces,
+    RoyalFlush,
+    FiveOfAKind,
+}

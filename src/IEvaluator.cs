@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public interface IEvaluator
+{
+    EvalResult EvaluateCards (List<CardParameters> parameters);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MenuSingleton : MonoBehaviour 
+{
+    public void StartGame ()
+    {
+    }
+}

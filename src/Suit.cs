@@ -1,0 +1,7 @@
+public enum Suit
+{
+    Spades,
+    Diamonds,
+    Clubs,
+    Hearts,
+}
