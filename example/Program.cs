@@ -7,6 +7,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 public static class Program
 {
@@ -25,6 +26,9 @@ public static class Program
     static AdjustBetSettingsButton adjustButton;
     static AdjustBet adjustBet;
     static int seenFlashes, seenBanners;
+    static GambleManager gamble;
+    static readonly Dictionary<string, GameObject> gambleButtons = new Dictionary<string, GameObject>();
+    static AdDoubleButton doubleButton;
 
     public static void Main(string[] args)
     {
@@ -40,6 +44,7 @@ public static class Program
     public static void Start(GameMode mode)
     {
         Engine.RegisterScene("Game", () => BuildGame(mode));
+        Engine.RegisterScene("Gamble", BuildGamble);
         SceneManager.LoadScene("Game");
         Engine.RunFrames(SecondsPerCommand);
     }
@@ -48,6 +53,18 @@ public static class Program
     public static string Command(string line)
     {
         var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (!(gamble == null ? GameClick(words) : GambleClick(words)))
+        {
+            return gamble == null
+                ? "commands: chip 5|10|25|50|100, clear, adjust, slide N, close, deal, hold 1-5, earn, gamble, quit"
+                : "commands: pick low|high|black|red, double, collect, quit";
+        }
+        Engine.RunFrames(SecondsPerCommand);
+        return Screen();
+    }
+
+    static bool GameClick(string[] words)
+    {
         int.TryParse(words.ElementAtOrDefault(1), out var number);
         switch (words.FirstOrDefault())
         {
@@ -57,18 +74,31 @@ public static class Program
                     chips[number].GetComponent<ChipAnimator>().AnimateToBets();
                     IncreaseBetBy(number)();
                 });
-                break;
-            case "clear": Click(clearButton, betController.ClearBet); break;
-            case "adjust": Click(adjustButton.gameObject, adjustButton.ShowAdjustBetMenu); break;
-            case "slide" when adjustBet.gameObject.activeInHierarchy: adjustBet.betSlider.value = number; break;
-            case "close": adjustBet.gameObject.SetActive(false); break;
-            case "deal": Click(dealButton, hand.Deal); break;
-            case "hold" when number >= 1 && number <= 5: hand.cards[number - 1].OnMouseUp(); break;
-            case "earn": Click(earnButton.gameObject, earnButton.ShowEarnCoinsAd); break;
-            default: return "commands: chip 5|10|25|50|100, clear, adjust, slide N, close, deal, hold 1-5, earn, quit";
+                return true;
+            case "clear": Click(clearButton, betController.ClearBet); return true;
+            case "adjust": Click(adjustButton.gameObject, adjustButton.ShowAdjustBetMenu); return true;
+            case "slide" when adjustBet.gameObject.activeInHierarchy: adjustBet.betSlider.value = number; return true;
+            case "close": adjustBet.gameObject.SetActive(false); return true;
+            case "deal": Click(dealButton, hand.Deal); return true;
+            case "hold" when number >= 1 && number <= 5: hand.cards[number - 1].OnMouseUp(); return true;
+            case "earn": Click(earnButton.gameObject, earnButton.ShowEarnCoinsAd); return true;
+            case "gamble": Click(gambleButton.gameObject, MenuSingleton.Instance.StartGamble); return true;
+            default: return false;
         }
-        Engine.RunFrames(SecondsPerCommand);
-        return Screen();
+    }
+
+    static bool GambleClick(string[] words)
+    {
+        var option = words.ElementAtOrDefault(1) ?? "";
+        switch (words.FirstOrDefault())
+        {
+            case "pick" when new[] { "low", "high", "black", "red" }.Contains(option):
+                Click(gambleButtons[option], () => gamble.SetGameOption(option));
+                return true;
+            case "double": Click(doubleButton.gameObject, doubleButton.ShowDoubleWinnigsAd); return true;
+            case "collect": Click(gambleButtons["collect"], gamble.Collect); return true;
+            default: return false;
+        }
     }
 
     static Action IncreaseBetBy(int chip) => chip switch
@@ -88,6 +118,19 @@ public static class Program
 
     public static string Screen()
     {
+        if (gamble != null)
+        {
+            var banner = Object.FindObjectOfType<GambleBanner>().GetComponent<Image>();
+            return string.Join(Environment.NewLine, new[]
+            {
+                "stake " + gamble.cashLabel.text,
+                "cards: " + string.Join(" ", gamble.transform.Cast<Transform>()
+                    .Select(t => t.GetComponentInChildren<GambleCard>()).Where(c => c != null)
+                    .Select(c => c.GetComponent<SpriteRenderer>().sprite.name)),
+                "banner: " + (banner.enabled ? banner.sprite.name : ""),
+                "buttons: " + (doubleButton.GetComponent<Button>().interactable ? "double" : ""),
+            });
+        }
         var info = labels.handInfoLabel.GetComponent<Animation>().played.Count;
         var lines = new List<string>
         {
@@ -131,16 +174,64 @@ public static class Program
         return button.GetComponent<T>();
     }
 
-    static void BuildGame(GameMode mode)
+    /// <summary>The Theme with blank placeholder art named as the cards'; returns the card back.</summary>
+    static Sprite BuildTheme()
     {
-        Make("GameManager", null, typeof(GameManager)).GetComponent<GameManager>().GameMode = mode;
-
         var theme = Make("Theme", null, typeof(Theme)).GetComponent<Theme>();
         var art = new[] { "A", "2", "3", "4", "5", "6", "7", "8", "9", "10", "J", "Q", "K" }
             .SelectMany(v => new[] { "l", "b", "d", "s" }.Select(s => "AVP_CB_" + v + s))
             .Concat(new[] { "AVP_CB_JKR", "AVP_CB_deuces", "card_back" });
         theme.cardSprites = art.Select(n => new Sprite { name = n }).ToArray();
-        var cardBack = theme.cardSprites.Last();
+        return theme.cardSprites.Last();
+    }
+
+    /// <summary>
+    /// A holder whose Animator's clips call the holder's animation events, with its card as a child;
+    /// returns the card.
+    /// </summary>
+    static GameObject CardHolder(Type holderScript, Type cardScript, string exitEvent, Sprite cardBack, Transform parent)
+    {
+        var holder = Make("CardHolder", parent, holderScript, typeof(Animator));
+        holder.GetComponent<Animator>().clips = new Dictionary<string, string[]>
+        {
+            ["Rotate"] = new[] { "PlayFlipSound", "ShowCardSprite" },
+            ["Exit"] = new[] { "PlaySlideSound", exitEvent },
+        };
+        var card = Make("Card", holder.transform, typeof(SpriteRenderer), cardScript);
+        card.GetComponent<SpriteRenderer>().sprite = cardBack;
+        return card;
+    }
+
+    static void BuildGamble()
+    {
+        var cardBack = BuildTheme();
+        var manager = Make("GambleManager", null, typeof(CardToolbox), typeof(GambleManager));
+        gamble = manager.GetComponent<GambleManager>();
+        gamble.cashLabel = Label("Stake");
+        CardHolder(typeof(GambleCardHolder), typeof(GambleCard), "ReleaseCard", cardBack, manager.transform);
+        gamble.cardPrefab = Engine.Prefab(CardHolder(typeof(GambleCardHolder), typeof(GambleCard), "ReleaseCard", cardBack, null).transform.parent.gameObject);
+
+        var banner = Make("GambleBanner", null, typeof(Image), typeof(AudioSource), typeof(Animator), typeof(GambleBanner)).GetComponent<GambleBanner>();
+        banner.winImage = new Sprite { name = "win" };
+        banner.loseImage = new Sprite { name = "lose" };
+
+        doubleButton = Make("AdDoubleButton", null, typeof(Animator), typeof(Button), typeof(AdDoubleButton)).GetComponent<AdDoubleButton>();
+        doubleButton.GetComponent<Button>().interactable = false;
+        doubleButton.GambleManager = gamble;
+
+        gambleButtons.Clear();
+        foreach (var name in new[] { "low", "high", "black", "red", "collect" })
+        {
+            gambleButtons[name] = Make(name, null, typeof(Button));
+        }
+    }
+
+    static void BuildGame(GameMode mode)
+    {
+        Make("GameManager", null, typeof(GameManager)).GetComponent<GameManager>().GameMode = mode;
+
+        Make("MenuSingleton", null, typeof(MenuSingleton));
+        var cardBack = BuildTheme();
 
         var game = Make("Game", null, typeof(GameScript), typeof(LabelEditor), typeof(BetController));
         labels = game.GetComponent<LabelEditor>();
@@ -176,15 +267,8 @@ public static class Program
         hand.cards = new CardScript[5];
         for (int i = 0; i < 5; i++)
         {
-            var holder = Make("CardHolder" + i, handObject.transform, typeof(CardHolder), typeof(Animator));
-            holder.GetComponent<Animator>().clips = new Dictionary<string, string[]>
-            {
-                ["Rotate"] = new[] { "PlayFlipSound", "ShowCardSprite" },
-                ["Exit"] = new[] { "PlaySlideSound", "ShowBackSprite" },
-            };
-            var card = Make("Card", holder.transform, typeof(SpriteRenderer));
-            card.GetComponent<SpriteRenderer>().sprite = cardBack;
-            hand.cards[i] = card.AddComponent<CardScript>();
+            var card = CardHolder(typeof(CardHolder), typeof(CardScript), "ShowBackSprite", cardBack, handObject.transform);
+            hand.cards[i] = card.GetComponent<CardScript>();
             hand.cards[i].holdMarker = Make("HoldMarker", card.transform, typeof(SpriteRenderer));
         }
 

@@ -11,6 +11,7 @@ public class GameTests
     {
         Engine.Reset();
         GameManager.Instance = null;
+        MenuSingleton.Instance = null;
         if (!keepSaved) PlayerPrefs.DeleteAll();
         Program.Start(mode);
         return Program.Screen();
@@ -20,6 +21,19 @@ public class GameTests
         screen.Split(Environment.NewLine).FirstOrDefault(l => l.StartsWith(label));
 
     static HandManagerScript Hand => UnityEngine.Object.FindObjectOfType<HandManagerScript>();
+
+    /// <summary>Deals, puts a known winning hand in place, holds all of it and draws.</summary>
+    public static string WinAHand(string cards = "7s 7d 7c Kh 2s")
+    {
+        Program.Command("deal");
+        var hand = EvaluatorTests.Hand(cards);
+        for (int i = 0; i < 5; i++)
+        {
+            Hand.cards[i].Parameters = hand[i];
+            Program.Command("hold " + (i + 1));
+        }
+        return Program.Command("deal");
+    }
 
     [Fact]
     public void ChipsRaiseTheBetOnlyWhenAffordableAndBetweenHands()
@@ -93,17 +107,10 @@ public class GameTests
             Line(screen, "cards:"));
         Assert.Equal(90 + Pays(drawn), GameManager.Instance.CurrentCashAmount);
 
-        // A known winning hand, all of it held, so that the payout and the banner always show.
-        Program.Command("deal");
-        var cash = GameManager.Instance.CurrentCashAmount;
-        var trips = EvaluatorTests.Hand("7s 7d 7c Kh 2s");
-        for (int i = 0; i < 5; i++)
-        {
-            Hand.cards[i].Parameters = trips[i];
-            Program.Command("hold " + (i + 1));
-        }
-        screen = Program.Command("deal");
-        var won = Pays(trips);
+        // A known winning hand, so that the payout and the banner always show.
+        var cash = GameManager.Instance.CurrentCashAmount - 10;
+        screen = WinAHand();
+        var won = Pays(EvaluatorTests.Hand("7s 7d 7c Kh 2s"));
         Assert.True(won > 0);
         Assert.Equal(cash + won, GameManager.Instance.CurrentCashAmount);
         Assert.Equal("banner: YOU WON $ " + won, Line(screen, "banner:"));
