@@ -44,6 +44,7 @@ public class GambleTests
             else
             {
                 sawLoss = true;
+                Assert.Equal("$ 0", gamble.cashLabel.text);
                 Assert.Equal(cash, GameManager.Instance.CurrentCashAmount);
             }
             Assert.Contains("cash $ " + GameManager.Instance.CurrentCashAmount, screen);

@@ -181,8 +181,6 @@ namespace UnityEngine
         }
 
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         /// <summary>Keeps the world position, as Unity does by default.</summary>
         public void SetParent(Transform newParent)
