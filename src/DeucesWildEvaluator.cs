@@ -55,10 +55,9 @@ public class DeucesWildEvaluator : BaseEvaluator
             return HandRanking.FourDeuces;
         }
         
-        // Indices 4 - count and 3 - count are the two lowest naturals. Jack (10) plus Ten (9)
-        // gives 19, but King Queen Jack Nine with one deuce gives 10 + 8 = 18 and stays a straight
-        // flush.
-        if (IsStraight(arrayList) && arrayList[4 - count].ValueInt() + arrayList[3 - count].ValueInt() >= 19 && IsFlush(arrayList))
+        // Index 4 - count is the lowest natural, and it must be a Ten (9) or higher: King Queen
+        // Nine with two deuces can only make a King-high straight flush.
+        if (IsStraight(arrayList) && arrayList[4 - count].ValueInt() >= 9 && IsFlush(arrayList))
         {
             return HandRanking.WildRoyalFlush;
         }

@@ -39,6 +39,8 @@ public class EvaluatorTests
     [InlineData("Ah Kh 2c Jh Th", HandRanking.WildRoyalFlush, 25)]
     [InlineData("7s 7d 7c 2h 2s", HandRanking.FiveOfAKind, 20)]
     [InlineData("9c 8c 2d 6c 5c", HandRanking.StraightFlush, 15)]
+    [InlineData("Qh 9h 2c 2d 2s", HandRanking.StraightFlush, 15)]
+    [InlineData("Kh Qh 9h 2c 2d", HandRanking.StraightFlush, 15)]
     [InlineData("Qs Qd Qc 2h 3s", HandRanking.FourOfAKind, 4)]
     [InlineData("Ks Kd 4c 4h 2s", HandRanking.FullHouse, 3)]
     [InlineData("Ad 9d 7d 4d 2s", HandRanking.Flush, 2)]
