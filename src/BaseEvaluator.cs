@@ -77,7 +77,7 @@ public class BaseEvaluator : IEvaluator
     /// A sorted hand leads with an Ace (13). It is swapped for a LowAce copy and re-sorted, so
     /// Ace-low straights can be tested. The caller's list is not changed.
     /// </summary>
-    public List<CardParameters> CheckForAceFirst(List<CardParameters> arraylist)
+    public virtual List<CardParameters> CheckForAceFirst(List<CardParameters> arraylist)
     {
         if (arraylist[0].ValueInt() != 13) return null;
         List<CardParameters> arrayListChange = new(arraylist) { [0] = new() { value = Value.LowAce, suit = arraylist[0].suit } };

@@ -163,6 +163,17 @@ public class DeucesWildEvaluator : BaseEvaluator
         return isLowEnough && !(jumps > 1);
     }
     
+    /// <summary>
+    /// The Low Ace (0) would sort after the deuces (1); it goes before them, as the straight checks
+    /// read the naturals first.
+    /// </summary>
+    public override List<CardParameters> CheckForAceFirst(List<CardParameters> arraylist)
+    {
+        var aceFirst = base.CheckForAceFirst(arraylist);
+        aceFirst?.Sort((a, b) => (b.IsDeuce() ? -1 : b.ValueInt()).CompareTo(a.IsDeuce() ? -1 : a.ValueInt()));
+        return aceFirst;
+    }
+
     public bool CheckForFourToStraight(List<CardParameters> arraylist)
     {
         var valid = InternalCheckForFourToStraight(arraylist);

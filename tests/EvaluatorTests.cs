@@ -45,6 +45,7 @@ public class EvaluatorTests
     [InlineData("Ks Kd 4c 4h 2s", HandRanking.FullHouse, 3)]
     [InlineData("Ad 9d 7d 4d 2s", HandRanking.Flush, 2)]
     [InlineData("As 3d 4c 5h 2s", HandRanking.Straight, 2)]
+    [InlineData("As 3d 4c 6h 2s", HandRanking.Nothing, 0)]
     [InlineData("7s 7d 2c Kh 4s", HandRanking.ThreeOfAKind, 1)]
     [InlineData("Ks Kd 3c 5h 9s", HandRanking.Nothing, 0)]
     public void DeucesWildPaysItsTable(string cards, HandRanking ranking, int multiplier) =>
