@@ -63,7 +63,7 @@ public class BaseEvaluator : IEvaluator
         {
             if (card.ValueInt() == prevInt)
             {
-                if (card.ValueInt() < 10) continue;
+                if (card.value < Value.Jack) continue;
                 pair = card.ValueInt();
                 jackskings++;
             }
@@ -74,12 +74,12 @@ public class BaseEvaluator : IEvaluator
     }
 
     /// <summary>
-    /// A sorted hand leads with an Ace (13). It is swapped for a LowAce copy and re-sorted, so
+    /// A sorted hand leads with an Ace. It is swapped for a LowAce copy and re-sorted, so
     /// Ace-low straights can be tested. The caller's list is not changed.
     /// </summary>
     public virtual List<CardParameters> CheckForAceFirst(List<CardParameters> arraylist)
     {
-        if (arraylist[0].ValueInt() != 13) return null;
+        if (arraylist[0].value != Value.Ace) return null;
         List<CardParameters> arrayListChange = new(arraylist) { [0] = new() { value = Value.LowAce, suit = arraylist[0].suit } };
         
         arrayListChange.Sort();
@@ -116,7 +116,7 @@ public class BaseEvaluator : IEvaluator
         {
             if (card.ValueInt() == prevInt)
             {
-                if (card.ValueInt() < 9) continue;
+                if (card.value < Value.Ten) continue;
                 pair = card.ValueInt();
                 tensOrBetter++;
             }

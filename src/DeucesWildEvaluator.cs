@@ -48,16 +48,16 @@ public class DeucesWildEvaluator : BaseEvaluator
             return HandRanking.RoyalFlush;
         }
 
-        // In a sorted hand, index 2 lies inside any four of a kind, so value 1 there means four
+        // In a sorted hand, index 2 lies inside any four of a kind, so a deuce there means four
         // deuces.
-        if (CheckIfFourOfAKind(arrayList) && arrayList[2].ValueInt() == 1)
+        if (CheckIfFourOfAKind(arrayList) && arrayList[2].IsDeuce())
         {
             return HandRanking.FourDeuces;
         }
         
-        // Index 4 - count is the lowest natural, and it must be a Ten (9) or higher: King Queen
-        // Nine with two deuces can only make a King-high straight flush.
-        if (IsStraight(arrayList) && arrayList[4 - count].ValueInt() >= 9 && IsFlush(arrayList))
+        // Index 4 - count is the lowest natural, and it must be a Ten or higher: King Queen Nine
+        // with two deuces can only make a King-high straight flush.
+        if (IsStraight(arrayList) && arrayList[4 - count].value >= Value.Ten && IsFlush(arrayList))
         {
             return HandRanking.WildRoyalFlush;
         }
@@ -264,15 +264,12 @@ public class DeucesWildEvaluator : BaseEvaluator
         return isLowEnough && jumps <= 3;
     }
     
-    /// <summary>
-    /// Deuces are recognised by value 1.
-    /// </summary>
     public int CountForWildCard(List<CardParameters> arrayList)
     {
         var count = 0;
         for (int i = 0; i < arrayList.Count; i++)
         {
-            if (arrayList[i].ValueInt() == 1)
+            if (arrayList[i].IsDeuce())
             {
                 count++;
             }
@@ -289,7 +286,7 @@ public class DeucesWildEvaluator : BaseEvaluator
         var suite = arrayList[0].SuiteInt();
         foreach (var card in arrayList)
         {
-            if (card.SuiteInt() != suite && card.ValueInt() != 1)
+            if (card.SuiteInt() != suite && !card.IsDeuce())
                 return false;
         }
 

@@ -151,12 +151,10 @@ public class GambleManager : MonoBehaviour
         switch (gameOption)
         {
             case GameOption.Low:
-                var value = cardParameters.ValueInt();
-                // A 6 wins under both Low and High.
-                return value <= 6;
+                // A Seven wins under both Low and High.
+                return cardParameters.value <= Value.Seven;
             case GameOption.High:
-                value = cardParameters.ValueInt();
-                return value >= 6;
+                return cardParameters.value >= Value.Seven;
             case GameOption.Black:
                 if (cardParameters.suit == Suit.Clubs || cardParameters.suit == Suit.Spades)
                 {

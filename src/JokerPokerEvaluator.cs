@@ -178,16 +178,16 @@ public class JokerPokerEvaluator : BaseEvaluator
         var highestPair = 0;
         if (!IsJokerPresent(arrayList))
         {
-            // CheckForPair returns a Jack-or-higher pair value or 0; above 11 leaves King (12) and
-            // Ace (13).
+            // CheckForPair returns a Jack-or-higher pair value or 0; above a Queen leaves King and
+            // Ace.
             highestPair = CheckForPair(arrayList);
-            if (highestPair <= 11) return false;
+            if (highestPair <= (int)Value.Queen) return false;
             return true;
         }
 
         for (int i = 0; i < 4; i++)
         {
-            if (arrayList[0].ValueInt() > 11) return true;
+            if (arrayList[0].value > Value.Queen) return true;
         }
 
         return false;
