@@ -58,14 +58,13 @@ public class BaseEvaluator : IEvaluator
     /// </summary>
     public virtual int CheckForPair(List<CardParameters> arraylist)
     {
-        int pair = 0, jackskings = 0, prevInt = -1;
+        int pair = 0, prevInt = -1;
         foreach (var card in arraylist)
         {
             if (card.ValueInt() == prevInt)
             {
                 if (card.value < Value.Jack) continue;
                 pair = card.ValueInt();
-                jackskings++;
             }
             prevInt = card.ValueInt();
         }
@@ -101,8 +100,7 @@ public class BaseEvaluator : IEvaluator
     
     public virtual bool CheckForStraight(List<CardParameters> arraylist)
     {
-        var valid = InternalCheckForStraight(arraylist);
-        if (valid == true) return true;
+        if (InternalCheckForStraight(arraylist)) return true;
         var checkForAceFirst = CheckForAceFirst(arraylist);
         return checkForAceFirst != null && InternalCheckForStraight(checkForAceFirst);
     }
@@ -110,7 +108,6 @@ public class BaseEvaluator : IEvaluator
     public virtual int CheckForTensOrBetter(List<CardParameters> arraylist)
     {
         var pair = 0;
-        var tensOrBetter = 0;
         var prevInt = -1;
         foreach (var card in arraylist)
         {
@@ -118,7 +115,6 @@ public class BaseEvaluator : IEvaluator
             {
                 if (card.value < Value.Ten) continue;
                 pair = card.ValueInt();
-                tensOrBetter++;
             }
             prevInt = card.ValueInt();
         }

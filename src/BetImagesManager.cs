@@ -57,8 +57,7 @@ public class BetImagesManager : MonoBehaviour
             // columns are at x, x+35 and x+70.
             if ((index + 1)%6 == 0)
             {
-                var newPosition = new Vector3(tracker.position.x + StepMoveX * (index + 1) / 6, tracker.position.y);
-                initialPosition = newPosition;
+                initialPosition = new Vector3(tracker.position.x + StepMoveX * (index + 1) / 6, tracker.position.y);
             }
             else
             {
@@ -92,13 +91,11 @@ public class BetImagesManager : MonoBehaviour
         int index_in_list = 0;
         foreach (DictionaryEntry denomination in chips)
         {
-            var counter = (Counter)denomination.Value;
-            var counter1 = counter.Count;
             // No more than 12 chips are drawn for any one denomination.
-            counter1 = Mathf.Min(counter1, 12);
+            var chipsLeft = Mathf.Min(((Counter)denomination.Value).Count, 12);
             var denominationKeyString = denomination.Key.ToString();
 
-            while (counter1 > 0)
+            while (chipsLeft > 0)
             {
                 var item = list[index_in_list];
                 item.enabled = true;
@@ -106,8 +103,8 @@ public class BetImagesManager : MonoBehaviour
                 // that is missing throws KeyNotFoundException.
                 item.sprite = spriteMap[denominationKeyString];
                 // The tracker follows each chip it places and ends on the last one drawn.
-                tracker.position = new Vector3(item.gameObject.transform.position.x, item.gameObject.transform.position.y, item.gameObject.transform.position.z);
-                counter1--;
+                tracker.position = item.gameObject.transform.position;
+                chipsLeft--;
                 index_in_list++;
             }
         }

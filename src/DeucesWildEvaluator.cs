@@ -150,7 +150,6 @@ public class DeucesWildEvaluator : BaseEvaluator
     private bool InternalCheckForFourToStraight(List<CardParameters> arrayList)
     {
         var jumps = 0;
-        var isLowEnough = true;
         for (int i = 1; i < 4; i++)
         {
             var difference = -(arrayList[i].ValueInt() - arrayList[i - 1].ValueInt());
@@ -160,7 +159,7 @@ public class DeucesWildEvaluator : BaseEvaluator
                 return false;
         }
 
-        return isLowEnough && !(jumps > 1);
+        return !(jumps > 1);
     }
     
     /// <summary>
@@ -176,8 +175,7 @@ public class DeucesWildEvaluator : BaseEvaluator
 
     public bool CheckForFourToStraight(List<CardParameters> arraylist)
     {
-        var valid = InternalCheckForFourToStraight(arraylist);
-        if (valid == true) return true;
+        if (InternalCheckForFourToStraight(arraylist)) return true;
         var checkForAceFirst = CheckForAceFirst(arraylist);
         return checkForAceFirst != null && InternalCheckForFourToStraight(checkForAceFirst);
     }
@@ -210,7 +208,6 @@ public class DeucesWildEvaluator : BaseEvaluator
     private bool InternalCheckForThreeToStraight(List<CardParameters> arrayList)
     {
         var jumps = 0;
-        var isLowEnough = true;
         for (int i = 1; i < 3; i++)
         {
             var difference = -(arrayList[i].ValueInt() - arrayList[i - 1].ValueInt());
@@ -222,21 +219,19 @@ public class DeucesWildEvaluator : BaseEvaluator
                 return false;
         }
 
-        return isLowEnough && jumps <= 2;
+        return jumps <= 2;
     }
 
     public bool CheckForThreeToStraight(List<CardParameters> arrayList)
     {
-        var valid = InternalCheckForThreeToStraight(arrayList);
-        if (valid == true) return true;
+        if (InternalCheckForThreeToStraight(arrayList)) return true;
         var checkForAceFirst = CheckForAceFirst(arrayList);
         return checkForAceFirst != null && InternalCheckForThreeToStraight(checkForAceFirst);
     }
     
     public bool CheckForTwoToStraight(List<CardParameters> arrayList)
     {
-        var valid = InternalCheckForTwoToStraight(arrayList);
-        if (valid == true) return true;
+        if (InternalCheckForTwoToStraight(arrayList)) return true;
         var checkForAceFirst = CheckForAceFirst(arrayList);
         return checkForAceFirst != null && InternalCheckForTwoToStraight(checkForAceFirst);
     }
@@ -247,7 +242,6 @@ public class DeucesWildEvaluator : BaseEvaluator
     private bool InternalCheckForTwoToStraight(List<CardParameters> arrayList)
     {
         var jumps = 0;
-        var isLowEnough = true;
         for (int i = 1; i < 2; i++)
         {
             var difference = -(arrayList[i].ValueInt() - arrayList[i - 1].ValueInt());
@@ -261,7 +255,7 @@ public class DeucesWildEvaluator : BaseEvaluator
                 return false;
         }
 
-        return isLowEnough && jumps <= 3;
+        return jumps <= 3;
     }
     
     public int CountForWildCard(List<CardParameters> arrayList)

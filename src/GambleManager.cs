@@ -93,7 +93,7 @@ public class GambleManager : MonoBehaviour
 
         previousCard = currentCard;
 
-        var newCard = (GameObject)Instantiate(cardPrefab);
+        var newCard = Instantiate(cardPrefab);
         newCard.transform.parent = gameObject.transform;
         newCard.transform.localPosition = Vector3.zero;
 
@@ -136,8 +136,7 @@ public class GambleManager : MonoBehaviour
             return;
         // Parsing ignores case, so "red" and "Red" both work. A name that is not in GameOption
         // throws ArgumentException.
-        var gameOptionEnum = (GameOption)System.Enum.Parse(typeof(GameOption), gameOption, true);
-        this.gameOption = gameOptionEnum;
+        this.gameOption = (GameOption)System.Enum.Parse(typeof(GameOption), gameOption, true);
     }
 
     public bool Score (CardParameters cardParameters, GameOption gameOption)

@@ -73,11 +73,9 @@ public class GameManager : MonoBehaviour
         int begginingLvlXP = GetLevelMax(currentLevel);
         BegginingLevelXP = begginingLvlXP;
 
-        int currentLvlTotal = GetLevelMax(currentLevel + 1);
-        CurrentLevelTotal = currentLvlTotal;
+        CurrentLevelTotal = GetLevelMax(currentLevel + 1);
 
-        int xpCurrentLvl = TotalXP - begginingLvlXP;
-        CurrentLevelXP = xpCurrentLvl;
+        CurrentLevelXP = TotalXP - begginingLvlXP;
     }
 
     /// <summary>
@@ -117,8 +115,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public int GetLevelMax(int level)
     {
-        float levelMaxf = ((level * 25) * level) - (level * 25);
-        return (int) levelMaxf;
+        return level * 25 * level - level * 25;
     }
 
     /// <summary>

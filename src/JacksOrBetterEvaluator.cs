@@ -60,8 +60,7 @@ public class JacksOrBetterEvaluator : BaseEvaluator
         {
             // Only a Ten-to-Ace straight leads with Ace (13) and King (12) for 25. An Ace-low
             // straight leads with Ace and Five, so it stays a straight flush.
-            rank = CheckForFlush(hand) ? (hand[0].ValueInt() + hand[1].ValueInt()) == 25 ? HandRanking.RoyalFlush : HandRanking.StraightFlush : HandRanking.Straight;
-            return rank;
+            return CheckForFlush(hand) ? (hand[0].ValueInt() + hand[1].ValueInt()) == 25 ? HandRanking.RoyalFlush : HandRanking.StraightFlush : HandRanking.Straight;
         }
         else
         {

@@ -141,7 +141,6 @@ public class JokerPokerEvaluator : BaseEvaluator
     private bool InternalCheckForFourToStraight(List<CardParameters> arrayList)
     {
         var jumps = 0;
-        var isLowEnough = true;
         for (int i = 1; i < 4; i++)
         {
             var difference = -(arrayList[i].ValueInt() - arrayList[i - 1].ValueInt());
@@ -151,13 +150,12 @@ public class JokerPokerEvaluator : BaseEvaluator
                 return false;
         }
 
-        return isLowEnough && !(jumps > 1);
+        return !(jumps > 1);
     }
     
     public bool CheckForFourToStraight(List<CardParameters> arraylist)
     {
-        var valid = InternalCheckForFourToStraight(arraylist);
-        if (valid == true) return true;
+        if (InternalCheckForFourToStraight(arraylist)) return true;
         var checkForAceFirst = CheckForAceFirst(arraylist);
         return checkForAceFirst != null && InternalCheckForFourToStraight(checkForAceFirst);
     }
