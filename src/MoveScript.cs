@@ -15,7 +15,7 @@ public class MoveScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // 2 - Movement
+        // Movement
         movement = new Vector2(
                                 speed.x * direction.x,
                                 speed.y * direction.y);
