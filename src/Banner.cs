@@ -27,7 +27,7 @@ public class Banner : MonoBehaviour
     /// <summary>
     /// Filled in Start. Add throws on a duplicate key, so each ranking can be listed only once.
     /// </summary>
-    private Dictionary<HandRanking, Sprite> dictionary = new Dictionary<HandRanking, Sprite>();
+    private Dictionary<HandRanking, Sprite> rankingSprites = new Dictionary<HandRanking, Sprite>();
 
 	// Use this for initialization
 	void Start ()
@@ -35,19 +35,19 @@ public class Banner : MonoBehaviour
         _image = GetComponent<Image>();
         _winningsText = GetComponentInChildren<Text>();
 
-        dictionary.Add (HandRanking.JacksOrBetter, JacksOrBetter);
-		dictionary.Add (HandRanking.KingsOrBetter, KingsOrBetter);
-		dictionary.Add (HandRanking.TwoPair, TwoPair);
-		dictionary.Add (HandRanking.ThreeOfAKind, ThreeOfAKind);
-		dictionary.Add (HandRanking.Straight, Straight);
-		dictionary.Add (HandRanking.Flush, Flush);
-		dictionary.Add (HandRanking.FullHouse, FullHouse);
-		dictionary.Add (HandRanking.FourOfAKind, FourOfAKind);
-		dictionary.Add (HandRanking.StraightFlush, StraightFlush);
-		dictionary.Add (HandRanking.WildRoyalFlush, WildRoyalFlush);
-		dictionary.Add (HandRanking.FourDeuces, FourDeuces);
-		dictionary.Add (HandRanking.RoyalFlush, RoyalFlush);
-		dictionary.Add (HandRanking.FiveOfAKind, FiveOfAKind);
+        rankingSprites.Add (HandRanking.JacksOrBetter, JacksOrBetter);
+		rankingSprites.Add (HandRanking.KingsOrBetter, KingsOrBetter);
+		rankingSprites.Add (HandRanking.TwoPair, TwoPair);
+		rankingSprites.Add (HandRanking.ThreeOfAKind, ThreeOfAKind);
+		rankingSprites.Add (HandRanking.Straight, Straight);
+		rankingSprites.Add (HandRanking.Flush, Flush);
+		rankingSprites.Add (HandRanking.FullHouse, FullHouse);
+		rankingSprites.Add (HandRanking.FourOfAKind, FourOfAKind);
+		rankingSprites.Add (HandRanking.StraightFlush, StraightFlush);
+		rankingSprites.Add (HandRanking.WildRoyalFlush, WildRoyalFlush);
+		rankingSprites.Add (HandRanking.FourDeuces, FourDeuces);
+		rankingSprites.Add (HandRanking.RoyalFlush, RoyalFlush);
+		rankingSprites.Add (HandRanking.FiveOfAKind, FiveOfAKind);
 	}
 	
 	// Update is called once per frame
@@ -59,7 +59,7 @@ public class Banner : MonoBehaviour
     {
         Sprite sprite = null;
         // A ranking with no entry shows no banner and plays no sound.
-        if (dictionary.TryGetValue (handRanking, out sprite))
+        if (rankingSprites.TryGetValue (handRanking, out sprite))
         {
             // The amount is read when this is called, so LastWinAmount must already be set by
             // then.

@@ -79,10 +79,10 @@ public class BaseEvaluator : IEvaluator
     public virtual List<CardParameters> CheckForAceFirst(List<CardParameters> arraylist)
     {
         if (arraylist[0].value != Value.Ace) return null;
-        List<CardParameters> arrayListChange = new(arraylist) { [0] = new() { value = Value.LowAce, suit = arraylist[0].suit } };
+        List<CardParameters> withLowAce = new(arraylist) { [0] = new() { value = Value.LowAce, suit = arraylist[0].suit } };
         
-        arrayListChange.Sort();
-        return arrayListChange;
+        withLowAce.Sort();
+        return withLowAce;
     }
     
     private bool InternalCheckForStraight(List<CardParameters> arraylist)

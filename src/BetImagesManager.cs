@@ -10,7 +10,7 @@ public class BetImagesManager : MonoBehaviour
     /// <summary>
     /// 18 chip images arranged as three columns of six.
     /// </summary>
-    Image[] list = new Image[18];
+    Image[] chipImages = new Image[18];
 
     public int StepMoveX = 35;
     public int StepMoveY = 5;
@@ -45,12 +45,12 @@ public class BetImagesManager : MonoBehaviour
     {
         // z is left at 0 for every chip.
         Vector3 initialPosition = new Vector3(tracker.position.x, tracker.position.y);
-        for (int index = 0; index < list.Length; index++)
+        for (int index = 0; index < chipImages.Length; index++)
         {
-            var gameObjectPrefab = Instantiate(smallChipPrefab, initialPosition, Quaternion.identity);
-            gameObjectPrefab.gameObject.name = index.ToString();
-            gameObjectPrefab.transform.SetParent(gameObject.transform);
-            list[index] = gameObjectPrefab.GetComponent<Image>();
+            var chip = Instantiate(smallChipPrefab, initialPosition, Quaternion.identity);
+            chip.gameObject.name = index.ToString();
+            chip.transform.SetParent(gameObject.transform);
+            chipImages[index] = chip.GetComponent<Image>();
 
             // After every sixth chip the next column starts StepMoveX further right, at the
             // tracker's height. Within a column each chip sits StepMoveY higher. With 35, the
@@ -65,7 +65,7 @@ public class BetImagesManager : MonoBehaviour
             }
         }
 
-        foreach (var item in list)
+        foreach (var item in chipImages)
         {
             item.enabled = false;
         }
@@ -83,12 +83,12 @@ public class BetImagesManager : MonoBehaviour
 
     public void UpdateBetImages (Hashtable chips)
     {
-        foreach (var item in list)
+        foreach (var item in chipImages)
         {
             item.enabled = false;
         }
 
-        int index_in_list = 0;
+        int imageIndex = 0;
         foreach (DictionaryEntry denomination in chips)
         {
             // No more than 12 chips are drawn for any one denomination.
@@ -97,7 +97,7 @@ public class BetImagesManager : MonoBehaviour
 
             while (chipsLeft > 0)
             {
-                var item = list[index_in_list];
+                var item = chipImages[imageIndex];
                 item.enabled = true;
                 // The sprite is looked up by denomination text, such as "25". A chipSprites name
                 // that is missing throws KeyNotFoundException.
@@ -105,7 +105,7 @@ public class BetImagesManager : MonoBehaviour
                 // The tracker follows each chip it places and ends on the last one drawn.
                 tracker.position = item.gameObject.transform.position;
                 chipsLeft--;
-                index_in_list++;
+                imageIndex++;
             }
         }
     }

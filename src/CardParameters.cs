@@ -20,9 +20,9 @@ public class CardParameters : IComparable<CardParameters>
     /// <summary>
     /// Arguments are reversed, so Sort puts the highest value first; the evaluators depend on this.
     /// </summary>
-    public int CompareTo(CardParameters value)
+    public int CompareTo(CardParameters other)
     {
-	    return value.value.CompareTo(this.value);
+	    return other.value.CompareTo(value);
     }
 
     public int ValueInt() => (int) value;

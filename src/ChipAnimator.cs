@@ -37,15 +37,15 @@ public class ChipAnimator : MonoBehaviour
         // The chip is cloned, and the clone loses its Button, ChipAnimator and AudioSource. That
         // way the flying copy cannot be clicked, cannot spawn copies and cannot play the sound
         // again.
-        var gameObjectPrefab = Instantiate(gameObject, initialPosition, Quaternion.identity);
-        Destroy(gameObjectPrefab.GetComponent<UnityEngine.UI.Button>());
-        Destroy(gameObjectPrefab.GetComponent<ChipAnimator>());
-        Destroy(gameObjectPrefab.GetComponent<AudioSource>());
-        gameObjectPrefab.transform.SetParent(gameObject.transform.parent);
-        StartCoroutine(ScaleObject(gameObjectPrefab.transform, 0.3f, MoveSpeed));
+        var flyingChip = Instantiate(gameObject, initialPosition, Quaternion.identity);
+        Destroy(flyingChip.GetComponent<UnityEngine.UI.Button>());
+        Destroy(flyingChip.GetComponent<ChipAnimator>());
+        Destroy(flyingChip.GetComponent<AudioSource>());
+        flyingChip.transform.SetParent(gameObject.transform.parent);
+        StartCoroutine(ScaleObject(flyingChip.transform, 0.3f, MoveSpeed));
         // Scaling and moving run together. The move destroys the copy once it is within 0.05 units
         // of the target, and the scale loop then stops through its null check.
-        StartCoroutine(MoveObject(gameObjectPrefab.transform, ToPosition.position, MoveSpeed));
+        StartCoroutine(MoveObject(flyingChip.transform, ToPosition.position, MoveSpeed));
     }
 
     IEnumerator MoveObject (Transform thisTransform, Vector3 endPos, float smoothing)
